@@ -186,6 +186,7 @@ namespace MobileAppWebConfig
 
         public bool ExecuteConfig(int nCommandIndex)
         {
+            MobileWebConfig();
             return true;
         }
 

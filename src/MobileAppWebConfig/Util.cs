@@ -68,9 +68,7 @@ namespace MobileAppWebConfig
                 return null;
 
             start += startStr.Length;
-            // The search starts one past the value start, so a bracket right after "=" is skipped
-            // and the value is never empty.
-            int end = strParameter.IndexOf(']', start + 1);
+            int end = strParameter.IndexOf(']', start);
             if (end == -1)
                 return null;
 
