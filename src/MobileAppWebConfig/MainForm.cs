@@ -28,7 +28,7 @@ namespace MobileAppWebConfig
         {
             InitializeComponent();
 
-            this.cmb_type.DropDownStyle = ComboBoxStyle.DropDown;
+            this.cmb_type.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cmb_type.Items.Add("Http");
             this.cmb_type.Items.Add("Https");
         }

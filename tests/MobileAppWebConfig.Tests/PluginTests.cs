@@ -77,7 +77,9 @@ namespace MobileAppWebConfig.Tests
 
                 Field<IPAddressControl>(form, "ip_address_control").Text = "127.0.0.2";
                 Field<TextBox>(form, "txt_port_number").Text = "9090";
+                Field<ComboBox>(form, "cmb_type").Text = "ftp";
                 Field<Button>(form, "btn_save").PerformClick();
+                Assert.Equal("Http", ((MainForm)form).Type);
                 form.Close();
             }));
 
