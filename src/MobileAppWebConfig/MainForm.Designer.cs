@@ -13,7 +13,6 @@ namespace MobileAppWebConfig
         private Label lbl_port_number;
         private Button btn_save;
         private ComboBox cmb_type;
-        private MobileAppWebConfigController.IPAddressControl ipAddressControl1;
         private Label lbl_type;
         private MobileAppWebConfigController.IPAddressControl ip_address_control;
         private Label lbl_ip_address;
