@@ -59,10 +59,10 @@ namespace MobileAppWebConfig
             string tIPAddressValue = GetUserOption(OPT_MOBILEAPP_WEBCONFIG_IPADDRESS);
             // Index 0 uses the IP control and index 1 the host name box; the same stored option
             // feeds whichever one is enabled.
-            ip_address_control.Enabled = (cmb_type.SelectedIndex == 0 ? true : false);
+            ip_address_control.Enabled = cmb_type.SelectedIndex == 0;
             ip_address_control.Text = cmb_type.SelectedIndex == 0 ? tIPAddressValue : "0.0.0.0";
 
-            txt_host_name.Enabled = (cmb_type.SelectedIndex == 1 ? true : false);
+            txt_host_name.Enabled = cmb_type.SelectedIndex == 1;
             txt_host_name.Text = cmb_type.SelectedIndex == 1 ? tIPAddressValue : null;
 
             txt_port_number.Text = GetUserOption(OPT_MOBILEAPP_WEBCONFIG_PORTNUMBER);
@@ -128,8 +128,8 @@ namespace MobileAppWebConfig
 
         private void cmb_type_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ip_address_control.Enabled = (cmb_type.SelectedIndex == 0 ? true : false);
-            txt_host_name.Enabled = (cmb_type.SelectedIndex == 1 ? true : false);
+            ip_address_control.Enabled = cmb_type.SelectedIndex == 0;
+            txt_host_name.Enabled = cmb_type.SelectedIndex == 1;
         }
     }
 }
