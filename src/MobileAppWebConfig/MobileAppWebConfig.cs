@@ -302,10 +302,9 @@ namespace MobileAppWebConfig
                     {
                         if (response.StatusCode == HttpStatusCode.OK)
                         {
-                            string jsonResponse = null;
                             using (var sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8, true))
                             {
-                                jsonResponse = sr.ReadToEnd();
+                                sr.ReadToEnd();
                                 TadbirMessageBox.Show(null, "پیغام تایید خریدار به کاربر ایجاد کننده ارسال شد", "نتیجه", MessageBoxButtons.OK, null);
                             }
                         }
@@ -365,10 +364,9 @@ namespace MobileAppWebConfig
                     {
                         if (response.StatusCode == HttpStatusCode.OK)
                         {
-                            string jsonResponse = null;
                             using (var sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8, true))
                             {
-                                jsonResponse = sr.ReadToEnd();
+                                sr.ReadToEnd();
                                 TadbirMessageBox.Show(null, "پیغام اختصاص بازار به واسطه فروش مورد نظر ارسال شد", "نتیجه", MessageBoxButtons.OK, null);
                             }
                         }
