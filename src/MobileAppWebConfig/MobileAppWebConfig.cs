@@ -37,7 +37,7 @@ namespace MobileAppWebConfig
 
         #endregion
 
-        #region Propereries
+        #region Fields
 
         private string _Type;
         private string _IPAddress;
@@ -439,7 +439,7 @@ namespace MobileAppWebConfig
                 this.Method = method;
             }
 
-            #region Propereies
+            #region Properties
 
             public string Method { get; set; }
 

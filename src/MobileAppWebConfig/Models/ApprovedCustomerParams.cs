@@ -5,7 +5,7 @@ namespace MobileAppWebConfig.Models
 {
     public class ApprovedCustomerParams
     {
-        #region Propereies
+        #region Properties
 
         /// <summary>
         /// The Tokens JSON name must match what the web service expects for recipient tokens.

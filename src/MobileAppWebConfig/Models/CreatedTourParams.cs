@@ -8,7 +8,7 @@ namespace MobileAppWebConfig.Models
     /// </summary>
     public class CreatedTourParams
     {
-        #region Propereies
+        #region Properties
 
         /// <summary>
         /// Recipient tokens, split from the "$"-separated Token parameter.
